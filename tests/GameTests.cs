@@ -1,0 +1,109 @@
+using System;
+using Xunit;
+
+public unsafe class GameTests
+{
+	static World* newWorld() => Module.World_ctor((World*)Module.@new(56));
+
+	static Tank* tank(World* world, int n) => (Tank*)(*(byte**)((byte*)world + 12) + n * 88);
+
+	static double component(Vector* v, int n) => *Module.operator_index(v, n);
+
+	[Fact]
+	public void AimKeysTurnTheCurrentTankAndWrap()
+	{
+		World* world = newWorld();
+		*(int*)((byte*)world + 36) = 1;
+		Module.World_incTheta_const(world);
+		Module.World_decPhi_const(world);
+		Assert.Equal(Math.PI / 4 + 0.05, Module.getTheta(tank(world, 1)), 9);
+		Assert.Equal(6.283185306 - 0.05, Module.getPhi(tank(world, 1)), 9);
+		Assert.Equal(Math.PI / 4, Module.getTheta(tank(world, 0)), 9);
+		Module.World_decTheta_const(world);
+		Module.World_incPhi_const(world);
+		Module.World_incPhi_const(world);
+		Assert.Equal(Math.PI / 4, Module.getTheta(tank(world, 1)), 9);
+		Assert.Equal(0.05, Module.getPhi(tank(world, 1)), 6);
+	}
+
+	[Fact]
+	public void GunPowerStopsAtZeroAndFortyFive()
+	{
+		World* world = newWorld();
+		for (int n = 0; n < 30; ++n)
+			Module.World_incGunPower(world);
+		Assert.Equal(45, Module.Tank_getGunPower(tank(world, 0)));
+		for (int n = 0; n < 50; ++n)
+			Module.World_decGunPower(world);
+		Assert.Equal(0, Module.Tank_getGunPower(tank(world, 0)));
+	}
+
+	[Fact]
+	public void FiringMakesOneShellAlongTheBarrel()
+	{
+		World* world = newWorld();
+		for (int n = 0; n < 4; ++n)
+			Module.World_incPhi_const(world);
+		Module.World_incGunPower(world);
+		Module.World_fireBullet(world);
+		Bullet* bullet = *(Bullet**)((byte*)world + 4);
+		Assert.Equal(1, *((byte*)world + 40));
+		Vector velocity, location, start;
+		Module.getVelocity(bullet, &velocity);
+		double speed = 21 * 0.5, theta = Math.PI / 4, phi = 0.2;
+		Assert.Equal(Math.Cos(theta) * Math.Cos(phi) * speed, component(&velocity, 0), 6);
+		Assert.Equal(Math.Sin(theta) * speed, component(&velocity, 1), 6);
+		Assert.Equal(Math.Cos(theta) * Math.Sin(phi) * speed, component(&velocity, 2), 6);
+		Assert.True(Module.operator_eq(Module.getLocation(bullet, &location), Module.getTankLocation(tank(world, 0), &start)));
+
+		Module.World_incPhi_const(world);
+		Module.World_fireBullet(world);
+		Assert.True(bullet == *(Bullet**)((byte*)world + 4));
+		Assert.True(Module.operator_eq(Module.getVelocity(bullet, &location), &velocity));
+	}
+
+	[Fact]
+	public void TerrainTrianglesStandOnTheGridHeights()
+	{
+		Terrain* terrain = *(Terrain**)((byte*)newWorld() + 48);
+		double* grid = Module.getgrid(terrain);
+		Triangle** table = Module.getpdata(terrain);
+		Assert.Equal(1922, *(int*)((byte*)terrain + 31696) * *(int*)((byte*)terrain + 31700));
+		for (int n = 0; n < 1922; ++n)
+		{
+			Vector* vertices = *(Vector**)((byte*)table[n] + 48);
+			for (int k = 0; k < 3; ++k)
+			{
+				Vector* vertex = (Vector*)((byte*)vertices + k * 24);
+				int i = (int)Math.Round(component(vertex, 0) * 3), j = (int)Math.Round(component(vertex, 2) * 3);
+				Assert.InRange(i, 0, 31);
+				Assert.InRange(j, 0, 31);
+				Assert.Equal(grid[i * 32 + j], component(vertex, 1));
+			}
+		}
+	}
+
+	[Fact]
+	public void DragTurnsTheCameraWithinLimits()
+	{
+		int argc = 1;
+		fixed (byte* name = "tests\0"u8, title = "Tanks\0"u8)
+		{
+			sbyte* argv = (sbyte*)name;
+			Module.glutInit(&argc, &argv);
+			Module.glutInitDisplayMode(0x0012);
+			Module.glutCreateWindow((sbyte*)title);
+		}
+		Module.motion(100, 100);
+		Assert.Equal(0.8, Module.phi);
+		Assert.Equal(0.6, Module.theta);
+		Module.motion(130, 100);
+		Assert.Equal(0.8 + 30 / 600.0 * 3.141592653, Module.phi, 9);
+		Module.motion(400, 100);
+		Assert.Equal(0.8 + 30 / 600.0 * 3.141592653, Module.phi, 9);
+		Module.motion(400, 190);
+		Assert.Equal(0.6 + 90 / 600.0 * 3.141592653, Module.theta, 9);
+		Module.motion(400, 280);
+		Assert.Equal(1.3962634013333333, Module.theta);
+	}
+}
