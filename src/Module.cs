@@ -1061,9 +1061,9 @@ partial class Module
 		glEnd();
 		glPushMatrix();
 		int gunPower = *(int*)((byte*)this_ + 80);
-		// The marker rises 0.0222 units per power point above a base one unit over the tank; gun
+		// The marker rises 0.0111 units per power point above a base one unit over the tank; gun
 		// power 45 puts it at 0.5 + 1.0 = 1.5, the top of the aiming line.
-		glTranslatef((float)(*const_operator_index(location, 0)), (float)(gunPower * 0.044444444444444446 * 0.5 + *const_operator_index(location, 1) + 1.0), (float)(*const_operator_index(location, 2)));
+		glTranslatef((float)(*const_operator_index(location, 0)), (float)(gunPower * 0.011111111111111112 + *const_operator_index(location, 1) + 1.0), (float)(*const_operator_index(location, 2)));
 		glutSolidSphere(0.05, 20, 20);
 		glPopMatrix();
 	}
@@ -1558,15 +1558,14 @@ partial class Module
 	}
 
 	/// <summary>
-	/// Returns d1 only if it is also smaller than both others; with (0.5, -1, 2) d1 loses to d2
-	/// &lt; d1 and the result falls to d3 = 2 rather than 0.5, so callers get -1.0 only when none
-	/// of the three checks pass.
+	/// A value that is not positive never beats a positive one; with (0.5, -1, 2) the result is
+	/// 0.5, and callers get -1.0 only when none of the three is positive.
 	/// </summary>
 	public static double leastPositive(double d1, double d2, double d3)
 	{	// return least positive number
-		if (d1 > 0.0 && d1 < d2 && d1 < d3)
+		if (d1 > 0.0 && (d1 < d2 || d2 <= 0.0) && (d1 < d3 || d3 <= 0.0))
 			return (d1);
-		if (d2 > 0.0 && d2 < d3)
+		if (d2 > 0.0 && (d2 < d3 || d3 <= 0.0))
 			return (d2);
 		if (d3 > 0.0)
 			return (d3);
@@ -1574,23 +1573,23 @@ partial class Module
 	}
 
 	/// <summary>
-	/// Keeps the integer part and replaces the fraction by a step count; for loc = 2.5 the fraction
-	/// 0.5 exceeds one third once, so the result is 2 * 0.3333 + 2 = 2.667.
+	/// Keeps the integer part and counts the thirds in the fraction, rounding to the closest; for
+	/// loc = 2.9 the fraction 0.9 gives three steps, so the result is 3 * 0.3333 + 2 = 3.0.
 	/// </summary>
 	public static unsafe double World_findClosestEdge(World* _this, double loc)
 	{	// snap to a multiple of one third
 		// The cast truncates toward zero, so negative inputs keep a negative fraction and skip the
-		// loop, giving _i + 1.0.
+		// loop, giving _i.
 		double _i= (int)loc;
 		double _diff= loc - _i;
-		int _N174= 3;
-		if (0.33333333333333337 < _diff)
+		int _N174= 0;
+		if (0.16666666666666669 < _diff)
 		{
 			do
 			{
-				--_N174;
+				++_N174;
 				_diff -= 0.33333333333333337;
-			}	while (0.33333333333333337 < _diff);
+			}	while (0.16666666666666669 < _diff);
 		}
 		return _N174 * 0.33333333333333337 + _i;
 	}

@@ -106,4 +106,24 @@ public unsafe class GameTests
 		Module.motion(400, 280);
 		Assert.Equal(1.3962634013333333, Module.theta);
 	}
+
+	[Fact]
+	public void LeastPositiveSkipsValuesThatAreNotPositive()
+	{
+		Assert.Equal(0.5, Module.leastPositive(0.5, -1.0, 2.0));
+		Assert.Equal(0.5, Module.leastPositive(2.0, 0.5, -1.0));
+		Assert.Equal(2.0, Module.leastPositive(-1.0, 0.0, 2.0));
+		Assert.Equal(1.0, Module.leastPositive(3.0, 2.0, 1.0));
+		Assert.Equal(-1.0, Module.leastPositive(0.0, -1.0, -2.0));
+	}
+
+	[Fact]
+	public void ClosestEdgeSnapsToTheNearestThird()
+	{
+		Assert.Equal(2.0, Module.World_findClosestEdge(null, 2.1), 9);
+		Assert.Equal(2.0, Module.World_findClosestEdge(null, 2.15), 9);
+		Assert.Equal(1.0 / 3 + 2.0, Module.World_findClosestEdge(null, 2.25), 9);
+		Assert.Equal(3.0, Module.World_findClosestEdge(null, 2.9), 9);
+		Assert.Equal(5.0, Module.World_findClosestEdge(null, 5.0), 9);
+	}
 }
