@@ -81,6 +81,7 @@ partial class Module
 		double centre = 31 / 6.0;
 		gluLookAt(centre + 16.0 * Math.Cos(theta) * Math.Cos(phi), 2.0 + 16.0 * Math.Sin(theta), centre + 16.0 * Math.Cos(theta) * Math.Sin(phi),
 			centre, 2.0, centre, 0.0, 1.0, 0.0);
+		World_moveBullet(world);
 		World_draw(world);
 		glutSwapBuffers();
 	}

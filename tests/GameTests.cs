@@ -126,4 +126,61 @@ public unsafe class GameTests
 		Assert.Equal(3.0, Module.World_findClosestEdge(null, 2.9), 9);
 		Assert.Equal(5.0, Module.World_findClosestEdge(null, 5.0), 9);
 	}
+
+	static Bullet* fireFrom(World* world, double x, double y, double z, double vx, double vy)
+	{	// fire, then put the shell at (x, y, z) moving along (vx, vy, 0)
+		Module.World_fireBullet(world);
+		Bullet* bullet = *(Bullet**)((byte*)world + 4);
+		Vector v;
+		Module.setLocation(bullet, Module.Vector_Vector_1(&v, x, y, z));
+		Module.setVelocity(bullet, Module.Vector_Vector_1(&v, vx, vy, 0.0));
+		for (int n = 0; n < 100 && *((byte*)world + 40) != 0; ++n)
+			Module.World_moveBullet(world);
+		return bullet;
+	}
+
+	[Fact]
+	public void ShellBlowsACraterKillsTheTankThereAndPassesTheTurn()
+	{
+		World* world = newWorld();
+		Terrain* terrain = *(Terrain**)((byte*)world + 48);
+		double* grid = Module.getgrid(terrain);
+		Vector v;
+		Module.Tank_setLocation(tank(world, 0), Module.Vector_Vector_1(&v, 0.0, grid[0], 0.0));
+		Module.Tank_setLocation(tank(world, 1), Module.Vector_Vector_1(&v, 5.0, grid[15 * 32 + 15], 5.0));
+		Module.Tank_setLocation(tank(world, 2), Module.Vector_Vector_1(&v, 31 / 3.0, grid[31 * 32 + 31], 31 / 3.0));
+		double[] before = new double[32 * 32];
+		for (int n = 0; n < before.Length; ++n)
+			before[n] = grid[n];
+
+		fireFrom(world, 5.0, grid[15 * 32 + 15] + 0.01, 5.0, 0.0, -1.0);
+
+		Assert.Equal(0, *((byte*)world + 40));
+		Assert.False(Module.isAlive(tank(world, 1)));
+		Assert.True(Module.isAlive(tank(world, 0)) && Module.isAlive(tank(world, 2)));
+		Assert.Equal(2, *(int*)((byte*)world + 36));
+		Assert.Equal(Math.Max(before[13 * 32 + 17] - 1.0, 0.0), grid[13 * 32 + 17], 9);
+		Assert.Equal(Math.Max(before[15 * 32 + 15] - 1.0, 0.0), grid[15 * 32 + 15], 9);
+		Assert.Equal(before[15 * 32 + 18], grid[15 * 32 + 18]);
+		Assert.Equal(before[12 * 32 + 15], grid[12 * 32 + 15]);
+		Vector* vertices = *(Vector**)((byte*)Module.getpdata(terrain)[15 * 62 + 15 * 2] + 48);
+		Assert.Equal(grid[15 * 32 + 15], component(vertices, 1));
+	}
+
+	[Fact]
+	public void ShellOffTheFieldEndsTheShotWithoutACrater()
+	{
+		World* world = newWorld();
+		double* grid = Module.getgrid(*(Terrain**)((byte*)world + 48));
+		double[] before = new double[32 * 32];
+		for (int n = 0; n < before.Length; ++n)
+			before[n] = grid[n];
+
+		fireFrom(world, 0.01, 20.0, 5.0, -1.0, 0.0);
+
+		Assert.Equal(0, *((byte*)world + 40));
+		Assert.Equal(1, *(int*)((byte*)world + 36));
+		for (int n = 0; n < before.Length; ++n)
+			Assert.Equal(before[n], grid[n]);
+	}
 }
