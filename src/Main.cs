@@ -79,7 +79,9 @@ partial class Module
 		glClear(GL_COLOR_BUFFER_BIT | GL_DEPTH_BUFFER_BIT);
 		glLoadIdentity();
 		double centre = 31 / 6.0;
-		gluLookAt(centre + 16.0 * Math.Cos(theta) * Math.Cos(phi), 2.0 + 16.0 * Math.Sin(theta), centre + 16.0 * Math.Cos(theta) * Math.Sin(phi),
+		Vector eye;
+		direction(&eye, theta, phi, 16.0);
+		gluLookAt(centre + *operator_index(&eye, 0), 2.0 + *operator_index(&eye, 1), centre + *operator_index(&eye, 2),
 			centre, 2.0, centre, 0.0, 1.0, 0.0);
 		World_moveBullet(world);
 		World_draw(world);
