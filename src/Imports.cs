@@ -62,6 +62,9 @@ partial class Module
 	[DllImport("glut32.dll", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
 	public static extern void glutKeyboardFunc(KeyboardFunc func);
 
+	[DllImport("opengl32.dll", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
+	public static extern void glShadeModel(uint mode);
+
 	// The Windows libraries on Debian: Mesa and freeglut, and the two libraries built from stubs/
 	// beside the program. The rest (msvcp80.dll, msvcm80.dll) keep the default probing.
 	[ModuleInitializer]

@@ -634,7 +634,7 @@ partial class Module
 		glClearColor(0.65f,0.75f,1.0f, 0.0f);
 
 		glEnable(GL_DEPTH_TEST);
-		glEnable(GL_SMOOTH);
+		glShadeModel(GL_SMOOTH);
 	}
 
 	public static void reshape(int width, int height){
