@@ -1,4 +1,8 @@
 using System;
+using System.Collections.Concurrent;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using System.Threading;
 using Xunit;
 
 public unsafe class GameTests
@@ -8,6 +12,66 @@ public unsafe class GameTests
 	static Tank* tank(World* world, int n) => (Tank*)(*(byte**)((byte*)world + 12) + n * 88);
 
 	static double component(Vector* v, int n) => *Module.operator_index(v, n);
+
+	// GLUT starts once and its context is current on one thread only, so the checks that draw
+	// run there, one at a time.
+	static readonly BlockingCollection<Action> windowWork = openWindow();
+
+	static BlockingCollection<Action> openWindow()
+	{
+		BlockingCollection<Action> work = new();
+		new Thread(() =>
+		{
+			int argc = 1;
+			fixed (byte* name = "tests\0"u8, title = "Tanks\0"u8)
+			{
+				sbyte* argv = (sbyte*)name;
+				Module.glutInit(&argc, &argv);
+				Module.glutInitDisplayMode(0x0012);
+				Module.glutCreateWindow((sbyte*)title);
+			}
+			foreach (Action check in work.GetConsumingEnumerable())
+				check();
+		}) { IsBackground = true }.Start();
+		return work;
+	}
+
+	static void inWindow(Action check)
+	{
+		ExceptionDispatchInfo failure = null;
+		using ManualResetEventSlim done = new();
+		windowWork.Add(() =>
+		{
+			try { check(); }
+			catch (Exception e) { failure = ExceptionDispatchInfo.Capture(e); }
+			done.Set();
+		});
+		done.Wait();
+		failure?.Throw();
+	}
+
+	[DllImport("libGL.so.1")] static extern void glFeedbackBuffer(int size, uint type, float* buffer);
+	[DllImport("libGL.so.1")] static extern int glRenderMode(uint mode);
+
+	static float drawnTop(Tank* t)
+	{	// the highest point that Tank_draw draws, in units above the tank, from GL's feedback
+		Vector v;
+		Module.Tank_setLocation(t, Module.Vector_Vector_1(&v, 0.0, -1.0, 0.0));
+		Module.glViewport(0, 0, 200, 200);
+		float* buffer = stackalloc float[20000];
+		glFeedbackBuffer(20000, 0x0600, buffer);	// GL_2D
+		glRenderMode(0x1C01);	// GL_FEEDBACK
+		Module.Tank_draw(t);
+		int count = glRenderMode(0x1C00);	// GL_RENDER
+		float top = 0;
+		for (int n = 0; n < count; )
+		{
+			float token = buffer[n++];	// a polygon's vertex count follows its token; a point has one vertex, a line two
+			for (int vertices = token == 0x0703 ? (int)buffer[n++] : token == 0x0701 ? 1 : 2; vertices > 0; --vertices, n += 2)
+				top = Math.Max(top, buffer[n + 1]);
+		}
+		return top / 100;
+	}
 
 	[Fact]
 	public void AimKeysTurnTheCurrentTankAndWrap()
@@ -33,6 +97,7 @@ public unsafe class GameTests
 		for (int n = 0; n < 30; ++n)
 			Module.World_incGunPower(world);
 		Assert.Equal(45, Module.Tank_getGunPower(tank(world, 0)));
+		inWindow(() => Assert.Equal(1.55, drawnTop(tank(world, 0)), 3));
 		for (int n = 0; n < 50; ++n)
 			Module.World_decGunPower(world);
 		Assert.Equal(0, Module.Tank_getGunPower(tank(world, 0)));
@@ -86,25 +151,20 @@ public unsafe class GameTests
 	[Fact]
 	public void DragTurnsTheCameraWithinLimits()
 	{
-		int argc = 1;
-		fixed (byte* name = "tests\0"u8, title = "Tanks\0"u8)
+		inWindow(() =>
 		{
-			sbyte* argv = (sbyte*)name;
-			Module.glutInit(&argc, &argv);
-			Module.glutInitDisplayMode(0x0012);
-			Module.glutCreateWindow((sbyte*)title);
-		}
-		Module.motion(100, 100);
-		Assert.Equal(0.8, Module.phi);
-		Assert.Equal(0.6, Module.theta);
-		Module.motion(130, 100);
-		Assert.Equal(0.8 + 30 / 600.0 * 3.141592653, Module.phi, 9);
-		Module.motion(400, 100);
-		Assert.Equal(0.8 + 30 / 600.0 * 3.141592653, Module.phi, 9);
-		Module.motion(400, 190);
-		Assert.Equal(0.6 + 90 / 600.0 * 3.141592653, Module.theta, 9);
-		Module.motion(400, 280);
-		Assert.Equal(1.3962634013333333, Module.theta);
+			Module.motion(100, 100);
+			Assert.Equal(0.8, Module.phi);
+			Assert.Equal(0.6, Module.theta);
+			Module.motion(130, 100);
+			Assert.Equal(0.8 + 30 / 600.0 * 3.141592653, Module.phi, 9);
+			Module.motion(400, 100);
+			Assert.Equal(0.8 + 30 / 600.0 * 3.141592653, Module.phi, 9);
+			Module.motion(400, 190);
+			Assert.Equal(0.6 + 90 / 600.0 * 3.141592653, Module.theta, 9);
+			Module.motion(400, 280);
+			Assert.Equal(1.3962634013333333, Module.theta);
+		});
 	}
 
 	[Fact]
