@@ -11,34 +11,34 @@ partial class Module
 	public static extern unsafe void facet_Incref(std.locale.facet* _this);
 
 	[DllImport("msvcp80.dll", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-	public static extern unsafe std.d* std_d_assign(std.d* _this, std.d* _Right, uint _Roff, uint _Count);
+	public static extern unsafe std.basic_string* std_basic_string_assign(std.basic_string* _this, std.basic_string* _Right, uint _Roff, uint _Count);
 
 	[DllImport("msvcp80.dll", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-	public static extern unsafe std.d* std_d_assign(std.d* _this, uint _Count, sbyte _Ch);
+	public static extern unsafe std.basic_string* std_basic_string_assign(std.basic_string* _this, uint _Count, sbyte _Ch);
 
 	[DllImport("msvcp80.dll", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-	public static extern unsafe std.d* std_d_assign(std.d* _this, sbyte* _Ptr, uint _Count);
+	public static extern unsafe std.basic_string* std_basic_string_assign(std.basic_string* _this, sbyte* _Ptr, uint _Count);
 
 	[DllImport("msvcp80.dll", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-	public static extern unsafe std.f* std_f_ctor(std.f* _this, nint _Table, [MarshalAs(UnmanagedType.U1)] bool _Deletetable, uint _Refs);
+	public static extern unsafe std.ctype* std_ctype_ctor(std.ctype* _this, nint _Table, [MarshalAs(UnmanagedType.U1)] bool _Deletetable, uint _Refs);
 
 	[DllImport("msvcp80.dll", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-	public static extern unsafe std.aw* std_aw_ctor(std.aw* _this, uint _Refs);
+	public static extern unsafe std.num_put* std_num_put_ctor(std.num_put* _this, uint _Refs);
 
 	[DllImport("msvcp80.dll", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-	public static extern unsafe std.ay* std_ay_ctor(std.ay* _this, uint _Refs);
+	public static extern unsafe std.num_get* std_num_get_ctor(std.num_get* _this, uint _Refs);
 
 	[DllImport("msvcp80.dll", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-	public static extern unsafe std.k* std_k_put(std.k* _this, sbyte _Ch);
+	public static extern unsafe std.basic_ostream* std_basic_ostream_put(std.basic_ostream* _this, sbyte _Ch);
 
 	[DllImport("msvcp80.dll", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-	public static extern unsafe std.k* std_k_flush(std.k* _this);
+	public static extern unsafe std.basic_ostream* std_basic_ostream_flush(std.basic_ostream* _this);
 
 	[DllImport("msvcp80.dll", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-	public static extern unsafe int std_s_sbumpc(std.s* _this);
+	public static extern unsafe int std_basic_streambuf_sbumpc(std.basic_streambuf* _this);
 
 	[DllImport("msvcp80.dll", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
-	public static extern unsafe int std_s_sgetc(std.s* _this);
+	public static extern unsafe int std_basic_streambuf_sgetc(std.basic_streambuf* _this);
 
 	// GLUT's callback registration.
 	[UnmanagedFunctionPointer(CallingConvention.Cdecl)]

@@ -399,21 +399,21 @@ partial class Module
 		--(*damage);
 	}
 
-	public static unsafe std.d* std_d_ctor(std.d* _this, std.d* _Right)
+	public static unsafe std.basic_string* std_basic_string_ctor(std.basic_string* _this, std.basic_string* _Right)
 	{	// construct by copying _Right
 		*(int*)((byte*)_this + 24) = 0x0000000f;
 		*(int*)((byte*)_this + 20) = 0x00000000;
 		*((sbyte*)_this + 4) = 0x00;
-		std_d_assign(_this, _Right, 0, uint.MaxValue);
+		std_basic_string_assign(_this, _Right, 0, uint.MaxValue);
 		return _this;
 	}
 
-	public static unsafe uint std_d_size(std.d* _this)
+	public static unsafe uint std_basic_string_size(std.basic_string* _this)
 	{	// return length of sequence
 		return (uint)*(int*)((byte*)_this + 20);
 	}
 
-	public static unsafe sbyte* std_d__Myptr(std.d* _this)
+	public static unsafe sbyte* std_basic_string__Myptr(std.basic_string* _this)
 	{	// return pointer to mutable data array
 		sbyte* _Ptr;
 		// Capacity 16 or more means the text lives in a heap buffer whose pointer is at offset 4;
@@ -425,17 +425,17 @@ partial class Module
 		return _Ptr;
 	}
 
-	public static unsafe std.t* std_t_ctor(std.t* _this, std.n* _Al)
+	public static unsafe std._String_val* _String_val_ctor(std._String_val* _this, std.allocator* _Al)
 	{
 		return _this;
 	}
 
-	public static unsafe std.n* std_n_ctor(std.n* _this, std.n* __unnamed000)
+	public static unsafe std.allocator* std_allocator_ctor(std.allocator* _this, std.allocator* __unnamed000)
 	{	// copy allocator
 		return _this;
 	}
 
-	public static unsafe sbyte* std_d_c_str(std.d* _this)
+	public static unsafe sbyte* std_basic_string_c_str(std.basic_string* _this)
 	{	// return pointer to data array
 		sbyte* _Ptr;
 		if (16 <= *(uint*)((byte*)_this + 24))
@@ -445,27 +445,27 @@ partial class Module
 		return _Ptr;
 	}
 
-	public static unsafe void std_n_deallocate(std.n* _this, sbyte* _Ptr, uint __unnamed001)
+	public static unsafe void std_allocator_deallocate(std.allocator* _this, sbyte* _Ptr, uint __unnamed001)
 	{	// deallocate object at _Ptr, ignore size
 		Module.delete((void*)_Ptr);
 	}
 
-	public static unsafe uint std_d_max_size(std.d* _this)
+	public static unsafe uint std_basic_string_max_size(std.basic_string* _this)
 	{	// return maximum possible length of sequence
 		return uint.MaxValue - 1;
 	}
 
-	public static unsafe sbyte* std_n_allocate(std.n* _this, uint _Count)
+	public static unsafe sbyte* std_allocator_allocate(std.allocator* _this, uint _Count)
 	{	// allocate storage for _Count [sbyte]s
 		return ((sbyte*)Module.@new(_Count));
 	}
 
-	public static unsafe uint std_n_max_size(std.n* _this)
+	public static unsafe uint std_allocator_max_size(std.allocator* _this)
 	{	// estimate maximum array size
 		return (uint.MaxValue / 1);
 	}
 
-	public static unsafe sbyte* std_n_allocate(uint _Count, sbyte* __unnamed001)
+	public static unsafe sbyte* std_allocator_allocate(uint _Count, sbyte* __unnamed001)
 	{	// allocate array of _Count [sbyte], ignore hint
 		return ((sbyte*)Module.@new(_Count));
 	}
@@ -500,22 +500,22 @@ partial class Module
 		return _this;
 	}
 
-	public static unsafe uint std_f__Getcat(std.locale.facet** _Ppf)
+	public static unsafe uint std_ctype__Getcat(std.locale.facet** _Ppf)
 	{	// construct the facet if sought and return its category
 		// Builds the facet only when a slot is given and still empty; the return value is the
 		// category either way.
 		if (_Ppf != null && *_Ppf == null)
 		{	// register a sought facet
-			std.f* sf = (std.f*)Module.@new(24);
+			std.ctype* sf = (std.ctype*)Module.@new(24);
 
 			bool _tryalloc_flag_11 = false;
 
-			std.f* _Ptr;
+			std.ctype* _Ptr;
 			try
 			{
 				if (sf != null)
 				{
-					_Ptr = std_f_ctor(sf, 0, false, 0);
+					_Ptr = std_ctype_ctor(sf, 0, false, 0);
 					_tryalloc_flag_11 = true;
 				}
 				else
@@ -536,7 +536,7 @@ partial class Module
 		return 0x00000002;
 	}
 
-	public static unsafe void std_f__Tidy(std.f* _this)
+	public static unsafe void std_ctype__Tidy(std.ctype* _this)
 	{	// free any allocated table
 		// A positive flag means the table came from malloc and a negative one from new[]; zero
 		// means this facet does not own it and nothing is freed.
@@ -549,11 +549,11 @@ partial class Module
 		}
 	}
 
-	public static unsafe sbyte std_f_do_tolower(std.f* _this, sbyte _Ch){
+	public static unsafe sbyte std_ctype_do_tolower(std.ctype* _this, sbyte _Ch){
 		return ((sbyte)Module._Tolower((byte)(_Ch), (_Ctypevec*)((byte*)_this + 8)));
 	}
 
-	public static unsafe sbyte* std_f_do_tolower(std.f* _this, sbyte* _First, sbyte* _Last)
+	public static unsafe sbyte* std_ctype_do_tolower(std.ctype* _this, sbyte* _First, sbyte* _Last)
 	{	// transform [_First, _Last) using _Ctype
 		if (_First != _Last)
 		{	// transform nonempty string
@@ -564,11 +564,11 @@ partial class Module
 		return _First;
 	}
 
-	public static unsafe sbyte std_f_do_toupper(std.f* _this, sbyte _Ch){
+	public static unsafe sbyte std_ctype_do_toupper(std.ctype* _this, sbyte _Ch){
 		return ((sbyte)Module._Toupper((byte)(_Ch), (_Ctypevec*)((byte*)_this + 8)));
 	}
 
-	public static unsafe sbyte* std_f_do_toupper(std.f* _this, sbyte* _First, sbyte* _Last)
+	public static unsafe sbyte* std_ctype_do_toupper(std.ctype* _this, sbyte* _First, sbyte* _Last)
 	{	// transform [_First, _Last) using _Ctype
 		if (_First != _Last)
 		{	// transform nonempty string
@@ -579,11 +579,11 @@ partial class Module
 		return _First;
 	}
 
-	public static unsafe sbyte std_f_do_widen(std.f* _this, sbyte _Byte){
+	public static unsafe sbyte std_ctype_do_widen(std.ctype* _this, sbyte _Byte){
 		return _Byte;
 	}
 
-	public static unsafe sbyte std_f_do_narrow(std.f* _this, sbyte _Ch, sbyte __unnamed001){
+	public static unsafe sbyte std_ctype_do_narrow(std.ctype* _this, sbyte _Ch, sbyte __unnamed001){
 		return _Ch;
 	}
 
@@ -616,10 +616,10 @@ partial class Module
 		return (_Oldwidth);
 	}
 
-	public static unsafe std.k* std_endl(std.k* _Ostr)
+	public static unsafe std.basic_ostream* std_endl(std.basic_ostream* _Ostr)
 	{	// insert newline and flush stream
-		std_k_put(_Ostr, 10);	// output a newline
-		std_k_flush(_Ostr);	// flush the stream
+		std_basic_ostream_put(_Ostr, 10);	// output a newline
+		std_basic_ostream_flush(_Ostr);	// flush the stream
 		return (_Ostr);
 	}
 
@@ -675,7 +675,7 @@ partial class Module
 		glutPostRedisplay();	// force a redisplay on return
 	}
 
-	public static unsafe void std_d_Tidy(std.d* _this)
+	public static unsafe void std_basic_string_Tidy(std.basic_string* _this)
 	{	// discard array
 		// Frees the heap buffer only when capacity says one exists, then resets to an empty inline
 		// string of capacity 15.
@@ -686,89 +686,89 @@ partial class Module
 		*((sbyte*)_this + 4) = 0x00;
 	}
 
-	public static unsafe void std_r_setstate(std.r* _this, int _State, [MarshalAs(UnmanagedType.U1)] bool _Except)
+	public static unsafe void std_basic_ios_setstate(std.basic_ios* _this, int _State, [MarshalAs(UnmanagedType.U1)] bool _Except)
 	{	// add _State to rdstate()
 		if (_State != 0)
 		{	// something to add, mark bad if no buffer
 			// With no stream buffer attached the bad bit 0x4 is always added, whatever state was
 			// requested.
 			int _Newstate = *(int*)((byte*)_this + 8) | _State;
-			if (*(std.s**)((byte*)_this + 40) == null)
+			if (*(std.basic_streambuf**)((byte*)_this + 40) == null)
 				_Newstate |= 0x4;
 			ios_base_clear((std.ios_base*)_this, _Newstate, _Except);
 		}
 	}
 
-	public static unsafe std.s* std_r_rdbuf(std.r* _this)
+	public static unsafe std.basic_streambuf* std_basic_ios_rdbuf(std.basic_ios* _this)
 	{	// return pointer to stream buffer
-		return *(std.s**)((byte*)_this + 40);
+		return *(std.basic_streambuf**)((byte*)_this + 40);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	public static unsafe bool std_m_sentry_operator_bool(std.m.sentry* _this)
+	public static unsafe bool std_basic_istream_sentry_operator_bool(std.basic_istream.sentry* _this)
 	{	// test if stream state okay
 		return *((byte*)_this + 4) != 0;
 	}
 
-	public static unsafe int std_s_snextc(std.s* _this)
+	public static unsafe int std_basic_streambuf_snextc(std.basic_streambuf* _this)
 	{	// get next character
 		int _Meta;
 		// Advances one element first; at end of stream the next element is not read and -1 is
 		// returned.
-		if (-1 == std_s_sbumpc(_this))
+		if (-1 == std_basic_streambuf_sbumpc(_this))
 			_Meta = -1;
 		else
-			_Meta = std_s_sgetc(_this);
+			_Meta = std_basic_streambuf_sgetc(_this);
 		return _Meta;
 	}
 
-	public static unsafe void std_r_clear(std.r* _this, int _State, [MarshalAs(UnmanagedType.U1)] bool _Except)
+	public static unsafe void std_basic_ios_clear(std.basic_ios* _this, int _State, [MarshalAs(UnmanagedType.U1)] bool _Except)
 	{	// set state, mark bad if no buffer
 		int _Newstate;
-		if (*(std.s**)((byte*)_this + 40) == null)
+		if (*(std.basic_streambuf**)((byte*)_this + 40) == null)
 			_Newstate = _State | 0x4;
 		else
 			_Newstate = _State;
 		ios_base_clear((std.ios_base*)_this, _Newstate, _Except);
 	}
 
-	public static unsafe sbyte std_r_fill(std.r* _this)
+	public static unsafe sbyte std_basic_ios_fill(std.basic_ios* _this)
 	{	// return fill character
 		return *((sbyte*)_this + 48);
 	}
 
-	public static unsafe void std_s__Lock(std.s* _this)
+	public static unsafe void std_basic_streambuf__Lock(std.basic_streambuf* _this)
 	{	// lock mutex
 		_Mutex__Lock((std._Mutex*)((byte*)_this + 4));
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	public static unsafe bool std_k_sentry__0_success(std.k.sentry* _this)
+	public static unsafe bool std_basic_ostream_sentry__0_success(std.basic_ostream.sentry* _this)
 	{	// test if stream state okay
 		return *((byte*)_this + 4) != 0;
 	}
 
-	public static unsafe std.av* std_av_ctor(std.av* _this, std.s* _Sb)
+	public static unsafe std.ostreambuf_iterator* std_ostreambuf_iterator_ctor(std.ostreambuf_iterator* _this, std.basic_streambuf* _Sb)
 	{	// construct from stream buffer pointer
 		*(byte*)_this = 0;
-		*(std.s**)((byte*)_this + 4) = _Sb;
+		*(std.basic_streambuf**)((byte*)_this + 4) = _Sb;
 		return _this;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	public static unsafe bool std_av_failed(std.av* _this)
+	public static unsafe bool std_ostreambuf_iterator_failed(std.ostreambuf_iterator* _this)
 	{	// return true if any stores failed
 		return *(byte*)_this != 0;
 	}
 
-	public static unsafe std.ax* std_ax_ctor(std.ax* _this, std.s* _Sb)
+	public static unsafe std.istreambuf_iterator* std_istreambuf_iterator_ctor(std.istreambuf_iterator* _this, std.basic_streambuf* _Sb)
 	{	// construct from stream buffer pointer
-		*(std.s**)_this = _Sb;
+		*(std.basic_streambuf**)_this = _Sb;
 		*((byte*)_this + 4) = (byte)(_Sb == null ? 1 : 0);
 		return _this;
 	}
 
-	public static unsafe std.d* std_d_ctor(std.d* _this)
+	public static unsafe std.basic_string* std_basic_string_ctor(std.basic_string* _this)
 	{	// construct empty string
 		*(int*)((byte*)_this + 24) = 0x0000000f;
 		*(int*)((byte*)_this + 20) = 0x00000000;
@@ -776,26 +776,26 @@ partial class Module
 		return _this;
 	}
 
-	public static unsafe std.d* std_d_ctor(std.d* _this, uint _Count, sbyte _Ch)
+	public static unsafe std.basic_string* std_basic_string_ctor(std.basic_string* _this, uint _Count, sbyte _Ch)
 	{	// construct string from _Count * _Ch
 		*(int*)((byte*)_this + 24) = 0x0000000f;
 		*(int*)((byte*)_this + 20) = 0x00000000;
 		*((sbyte*)_this + 4) = 0x00;
-		std_d_assign(_this, _Count, _Ch);
+		std_basic_string_assign(_this, _Count, _Ch);
 		return (_this);
 	}
 
-	public static unsafe std.k* std_r_tie(std.r* _this)
+	public static unsafe std.basic_ostream* std_basic_ios_tie(std.basic_ios* _this)
 	{	// return pointer to tied stream
-		return *(std.k**)((byte*)_this + 44);
+		return *(std.basic_ostream**)((byte*)_this + 44);
 	}
 
-	public static unsafe void std_s__Unlock(std.s* _this)
+	public static unsafe void std_basic_streambuf__Unlock(std.basic_streambuf* _this)
 	{	// unlock mutex
 		_Mutex__Unlock((std._Mutex*)((byte*)_this + 4));
 	}
 
-	public static unsafe sbyte* std_aw__Ffmt(std.aw* _this, sbyte* _Fmt, sbyte _Spec, int _Flags)
+	public static unsafe sbyte* std_num_put__Ffmt(std.num_put* _this, sbyte* _Fmt, sbyte _Spec, int _Flags)
 	{	// generate sprintf format for floating-point
 		*_Fmt = (sbyte)'%';
 		sbyte* _Pf= _Fmt + 1;
@@ -838,7 +838,7 @@ partial class Module
 		return (_Fmt);
 	}
 
-	public static unsafe sbyte* std_aw__Ifmt(std.aw* _this, sbyte* _Fmt, sbyte* _Spec, int _Flags)
+	public static unsafe sbyte* std_num_put__Ifmt(std.num_put* _this, sbyte* _Fmt, sbyte* _Spec, int _Flags)
 	{	// generate sprintf format for integer
 		*_Fmt= (sbyte)'%';	// construct new format
 		sbyte* _Pf= _Fmt + 1;
@@ -885,91 +885,91 @@ partial class Module
 		return (_Fmt);
 	}
 
-	public static unsafe sbyte std_az_do_decimal_point(std.az* _this)
+	public static unsafe sbyte std_numpunct_do_decimal_point(std.numpunct* _this)
 	{	// return decimal point
 		return *((sbyte*)_this + 12);
 	}
 
-	public static unsafe sbyte std_az_do_thousands_sep(std.az* _this)
+	public static unsafe sbyte std_numpunct_do_thousands_sep(std.numpunct* _this)
 	{	// return thousands separator
 		return *((sbyte*)_this + 13);
 	}
 
-	public static unsafe std.d* std_az_do_grouping(std.az* _this, std.d* _Result)
+	public static unsafe std.basic_string* std_numpunct_do_grouping(std.numpunct* _this, std.basic_string* _Result)
 	{	// return grouping string
-		std_d_ctor(_Result, *(sbyte**)((byte*)_this + 8));
+		std_basic_string_ctor(_Result, *(sbyte**)((byte*)_this + 8));
 		return (_Result);
 	}
 
-	public static unsafe std.d* std_az_do_falsename(std.az* _this, std.d* _Result)
+	public static unsafe std.basic_string* std_numpunct_do_falsename(std.numpunct* _this, std.basic_string* _Result)
 	{	// return name for false
-		std_d_ctor(_Result, *(sbyte**)((byte*)_this + 16));
+		std_basic_string_ctor(_Result, *(sbyte**)((byte*)_this + 16));
 		return (_Result);
 	}
 
-	public static unsafe std.d* std_az_do_truename(std.az* _this, std.d* _Result)
+	public static unsafe std.basic_string* std_numpunct_do_truename(std.numpunct* _this, std.basic_string* _Result)
 	{	// return name for true
-		std_d_ctor(_Result, *(sbyte**)((byte*)_this + 20));
+		std_basic_string_ctor(_Result, *(sbyte**)((byte*)_this + 20));
 		return (_Result);
 	}
 
-	public static unsafe std.d* std_d_ctor(std.d* _this, sbyte* _Ptr)
+	public static unsafe std.basic_string* std_basic_string_ctor(std.basic_string* _this, sbyte* _Ptr)
 	{	// construct from [_Ptr, <null>)
 		*(int*)((byte*)_this + 24) = 0x0000000f;
 		*(int*)((byte*)_this + 20) = 0x00000000;
 		*((sbyte*)_this + 4) = 0x00;
-		std_d_assign(_this, _Ptr, Module.strlen(_Ptr));
+		std_basic_string_assign(_this, _Ptr, Module.strlen(_Ptr));
 		return _this;
 	}
 
-	public static unsafe void std_az__Tidy(std.az* _this)
+	public static unsafe void std_numpunct__Tidy(std.numpunct* _this)
 	{	// free all storage
 		Module.delete_array(*(void**)((byte*)_this + 8));
 		Module.delete_array(*(void**)((byte*)_this + 16));
 		Module.delete_array(*(void**)((byte*)_this + 20));
 	}
 
-	public static unsafe void std_ax__Inc(std.ax* _this)
+	public static unsafe void std_istreambuf_iterator__Inc(std.istreambuf_iterator* _this)
 	{	// skip to next input element
-		std.s* _Sb = *(std.s**)_this;
+		std.basic_streambuf* _Sb = *(std.basic_streambuf**)_this;
 		// Reaching end of stream drops the buffer pointer, and a null pointer is what makes this
 		// iterator equal the end iterator.
-		if (_Sb != null && -1 != std_s_sbumpc(_Sb))
+		if (_Sb != null && -1 != std_basic_streambuf_sbumpc(_Sb))
 			*((byte*)_this + 4) = 0;
 		else
 		{	// end of stream
-			*(std.s**)_this = null;
+			*(std.basic_streambuf**)_this = null;
 			*((byte*)_this + 4) = 1;
 		}
 	}
 
-	public static unsafe sbyte std_ax__Peek(std.ax* _this)
+	public static unsafe sbyte std_istreambuf_iterator__Peek(std.istreambuf_iterator* _this)
 	{	// peek at next input element
-		std.s* _Sb = *(std.s**)_this;
+		std.basic_streambuf* _Sb = *(std.basic_streambuf**)_this;
 		int _Meta;
 		// Caches the peeked element at byte 5 and sets the fetched flag at byte 4 even at end of
 		// stream, so equality checks do not peek again.
-		if (_Sb != null && -1 != (_Meta = std_s_sgetc(_Sb)))
+		if (_Sb != null && -1 != (_Meta = std_basic_streambuf_sgetc(_Sb)))
 			*((sbyte*)_this + 5) = (sbyte)_Meta;
 		else
-			*(std.s**)_this = null;	// end of stream
+			*(std.basic_streambuf**)_this = null;	// end of stream
 		*((byte*)_this + 4) = 1;
 		return *((sbyte*)_this + 5);
 	}
 
-	public static unsafe uint std_aw__Getcat(std.locale.facet** _Ppf)
+	public static unsafe uint std_num_put__Getcat(std.locale.facet** _Ppf)
 	{	// construct the facet if sought and return its category
 		if (_Ppf != null && *_Ppf == null)
 		{	// register a sought facet
-			std.aw* sf= (std.aw*)Module.@new(16);
+			std.num_put* sf= (std.num_put*)Module.@new(16);
 			bool _tryalloc_flag_11 = false;
 
-			std.aw* _Ptr;
+			std.num_put* _Ptr;
 			try
 			{
 				if (sf != null)
 				{
-					_Ptr = std_aw_ctor(sf, 0);
+					_Ptr = std_num_put_ctor(sf, 0);
 					_tryalloc_flag_11 = true;
 				}
 				else
@@ -988,20 +988,20 @@ partial class Module
 		return 0x00000004;
 	}
 
-	public static unsafe uint std_ay__Getcat(std.locale.facet** _Ppf)
+	public static unsafe uint std_num_get__Getcat(std.locale.facet** _Ppf)
 	{	// construct the facet if sought and return its category
 		if (_Ppf != null && *_Ppf == null)
 		{	// register a sought facet
-			std.ay* sf= (std.ay*)Module.@new(16);
+			std.num_get* sf= (std.num_get*)Module.@new(16);
 
 			bool _tryalloc_flag_11 = false;
 
-			std.ay* _Ptr;
+			std.num_get* _Ptr;
 			try
 			{
 				if (sf != null)
 				{
-					_Ptr = std_ay_ctor(sf, 0);
+					_Ptr = std_num_get_ctor(sf, 0);
 					_tryalloc_flag_11 = true;
 				}
 				else
@@ -1021,15 +1021,15 @@ partial class Module
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	public static unsafe bool std_ax_equal(std.ax* _this, std.ax* _Right)
+	public static unsafe bool std_istreambuf_iterator_equal(std.istreambuf_iterator* _this, std.istreambuf_iterator* _Right)
 	{	// test for equal input iterators
 		if (*((byte*)_this + 4) == 0)
-			std_ax__Peek(_this);
+			std_istreambuf_iterator__Peek(_this);
 		if (*((byte*)_Right + 4) == 0)
-			std_ax__Peek(_Right);
+			std_istreambuf_iterator__Peek(_Right);
 		// Two iterators are equal when both are at end or both are not, regardless of position.
-		return (*(std.s**)_this == null && *(std.s**)_Right == null
-			|| *(std.s**)_this != null && *(std.s**)_Right != null
+		return (*(std.basic_streambuf**)_this == null && *(std.basic_streambuf**)_Right == null
+			|| *(std.basic_streambuf**)_this != null && *(std.basic_streambuf**)_Right != null
 				? true : false);
 	}
 
@@ -1594,24 +1594,24 @@ partial class Module
 		return _N174 * 0.33333333333333337 + _i;
 	}
 
-	public static unsafe std.d* std_d_operator_assign(std.d* _this, sbyte* _Ptr)
+	public static unsafe std.basic_string* std_basic_string_operator_assign(std.basic_string* _this, sbyte* _Ptr)
 	{	// assign [_Ptr, <null>)
 		uint _N508= Module.strlen(_Ptr);
-		return std_d_assign(_this, _Ptr, _N508);
+		return std_basic_string_assign(_this, _Ptr, _N508);
 	}
 
-	public static unsafe std.d* std_d_assign(std.d* _this, sbyte* _Ptr)
+	public static unsafe std.basic_string* std_basic_string_assign(std.basic_string* _this, sbyte* _Ptr)
 	{	// assign from [_Ptr, <null>)
-		return std_d_assign(_this, _Ptr, Module.strlen(_Ptr));
+		return std_basic_string_assign(_this, _Ptr, Module.strlen(_Ptr));
 	}
 
-	public static unsafe std.n* std_n_ctor(std.n* _this)
+	public static unsafe std.allocator* std_allocator_ctor(std.allocator* _this)
 	{	// construct default allocator
 		return _this;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	public static unsafe bool std_d_inside(std.d* _this, sbyte* _Ptr)
+	public static unsafe bool std_basic_string_inside(std.basic_string* _this, sbyte* _Ptr)
 	{	// test if _Ptr points inside string
 		uint _Siz= *(uint*)((byte*)_this + 24);
 		sbyte* _Ofirst;
@@ -1629,7 +1629,7 @@ partial class Module
 		return false;
 	}
 
-	public static unsafe sbyte* std_d__Myptr(std.d* _this, uint _Off)
+	public static unsafe sbyte* std_basic_string__Myptr(std.basic_string* _this, uint _Off)
 	{	// return pointer to mutable data array at offset
 		sbyte* _Result;
 		if (16 <= *(uint*)((byte*)_this + 24))

@@ -36,20 +36,20 @@ namespace std
 	struct _Mutex { }
 	struct _String_base { }
 	struct _Timevec { }
-	struct av { }
-	struct aw { }
-	struct ax { }
-	struct ay { }
-	struct az { }
+	struct ostreambuf_iterator { }
+	struct num_put { }
+	struct istreambuf_iterator { }
+	struct num_get { }
+	struct numpunct { }
 	struct c { }
-	struct d { }
-	struct f { }
+	struct basic_string { }
+	struct ctype { }
 	struct ios_base { }
-	struct k { public struct sentry { } }
+	struct basic_ostream { public struct sentry { } }
 	struct locale { public struct facet { } public struct id { } }
-	struct m { public struct sentry { } }
-	struct n { }
-	struct r { }
-	struct s { }
-	struct t { }
+	struct basic_istream { public struct sentry { } }
+	struct allocator { }
+	struct basic_ios { }
+	struct basic_streambuf { }
+	struct _String_val { }
 }
