@@ -274,17 +274,17 @@ partial class Module
 	public static extern uint _mainCRTStartup();
 
 	// Inlines
-	public static unsafe void assign(sbyte* _Left, sbyte* _Right)
+	public static unsafe void char_traits_assign(sbyte* _Left, sbyte* _Right)
 	{	// assign an element
 		*_Left = *_Right;
 	}
 
-	public static unsafe sbyte* uninitialized_copy_0(sbyte* _First1, sbyte* _First2, uint _Count)
+	public static unsafe sbyte* char_traits_move(sbyte* _First1, sbyte* _First2, uint _Count)
 	{	// copy _Count elements from _First2 to _First1
 		return ((sbyte*)Module.memmove((void*)_First1, (void*)_First2, _Count));
 	}
 
-	public static unsafe std.c* std_c_ctor(std.c* _this, std.c* __unnamed000)
+	public static unsafe std.c* std_c_ctor(std.c* _this, std.c* _Right)
 	{
 		return _this;
 	}
@@ -335,7 +335,7 @@ partial class Module
 		double x = *const_operator_index(velocity, 0) * time + *const_operator_index(location, 0);
 		double y = *const_operator_index(velocity, 1) * time + *const_operator_index(location, 1);
 		double z = *const_operator_index(velocity, 2) * time + *const_operator_index(location, 2);
-		Vector_Vector_1(displacement, x, y, z);
+		Vector_ctor(displacement, x, y, z);
 		return (displacement);
 	}
 
@@ -354,35 +354,35 @@ partial class Module
 		*operator_index(velocity, 0) = time * *operator_index(accel, 0) + *operator_index(velocity, 0);
 		*operator_index(velocity, 1) = *operator_index(accel, 1) * time + *operator_index(velocity, 1);
 		*operator_index(velocity, 2) = *operator_index(accel, 2) * time + *operator_index(velocity, 2);
-		Vector_Vector_2(NewLocation, location);
+		Vector_ctor(NewLocation, location);
 		return (NewLocation);
 	}
 
 	public static unsafe Vector* getLocation(Bullet* this_, Vector* locOutput)
 	{	// return result
-		Vector_Vector_2(locOutput, (Vector*)this_);
+		Vector_ctor(locOutput, (Vector*)this_);
 		return (locOutput);
 	}
 
 	public static unsafe Vector* getVelocity(Bullet* this_, Vector* velOutput)
 	{	// return result
-		Vector_Vector_2(velOutput, (Vector*)((byte*)this_ + 24));
+		Vector_ctor(velOutput, (Vector*)((byte*)this_ + 24));
 		return (velOutput);
 	}
 
 	public static unsafe void setLocation(Bullet* this_, Vector* newloc)
 	{
-		Vector_operator_eq((Vector*)this_, newloc);
+		Vector_operator_assign((Vector*)this_, newloc);
 	}
 
 	public static unsafe void setVelocity(Bullet* this_, Vector* newVel)
 	{
-		Vector_operator_eq((Vector*)((byte*)this_ + 24), newVel);
+		Vector_operator_assign((Vector*)((byte*)this_ + 24), newVel);
 	}
 
 	public static unsafe void SetColor(Bullet* this_, Vector* col)
 	{
-		Vector_operator_eq((Vector*)((byte*)this_ + 80), col);
+		Vector_operator_assign((Vector*)((byte*)this_ + 80), col);
 	}
 
 	public static unsafe int GetDamage(Bullet* this_)
@@ -430,7 +430,7 @@ partial class Module
 		return _this;
 	}
 
-	public static unsafe std.allocator* std_allocator_ctor(std.allocator* _this, std.allocator* __unnamed000)
+	public static unsafe std.allocator* std_allocator_ctor(std.allocator* _this, std.allocator* _Right)
 	{	// copy allocator
 		return _this;
 	}
@@ -445,7 +445,7 @@ partial class Module
 		return _Ptr;
 	}
 
-	public static unsafe void std_allocator_deallocate(std.allocator* _this, sbyte* _Ptr, uint __unnamed001)
+	public static unsafe void std_allocator_deallocate(std.allocator* _this, sbyte* _Ptr, uint _Count)
 	{	// deallocate object at _Ptr, ignore size
 		Module.delete((void*)_Ptr);
 	}
@@ -465,7 +465,7 @@ partial class Module
 		return (uint.MaxValue / 1);
 	}
 
-	public static unsafe sbyte* std_allocator_allocate(uint _Count, sbyte* __unnamed001)
+	public static unsafe sbyte* std_allocator_allocate(uint _Count, sbyte* _Hint)
 	{	// allocate array of _Count [sbyte], ignore hint
 		return ((sbyte*)Module.@new(_Count));
 	}
@@ -508,7 +508,7 @@ partial class Module
 		{	// register a sought facet
 			std.ctype* sf = (std.ctype*)Module.@new(24);
 
-			bool _tryalloc_flag_11 = false;
+			bool _Constructed = false;
 
 			std.ctype* _Ptr;
 			try
@@ -516,19 +516,19 @@ partial class Module
 				if (sf != null)
 				{
 					_Ptr = std_ctype_ctor(sf, 0, false, 0);
-					_tryalloc_flag_11 = true;
+					_Constructed = true;
 				}
 				else
 				{
 					_Ptr = null;
-					_tryalloc_flag_11 = true;
+					_Constructed = true;
 				}
 			}
 			finally
 			{
 				// The flag is set right after construction, so the raw block is freed only if the
 				// constructor threw.
-				if (!_tryalloc_flag_11)
+				if (!_Constructed)
 					Module.delete((void*)sf);
 			}
 			*_Ppf = (std.locale.facet*)_Ptr;
@@ -583,7 +583,7 @@ partial class Module
 		return _Byte;
 	}
 
-	public static unsafe sbyte std_ctype_do_narrow(std.ctype* _this, sbyte _Ch, sbyte __unnamed001){
+	public static unsafe sbyte std_ctype_do_narrow(std.ctype* _this, sbyte _Ch, sbyte _Dflt){
 		return _Ch;
 	}
 
@@ -743,7 +743,7 @@ partial class Module
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	public static unsafe bool std_basic_ostream_sentry__0_success(std.basic_ostream.sentry* _this)
+	public static unsafe bool std_basic_ostream_sentry_operator_bool(std.basic_ostream.sentry* _this)
 	{	// test if stream state okay
 		return *((byte*)_this + 4) != 0;
 	}
@@ -962,7 +962,7 @@ partial class Module
 		if (_Ppf != null && *_Ppf == null)
 		{	// register a sought facet
 			std.num_put* sf= (std.num_put*)Module.@new(16);
-			bool _tryalloc_flag_11 = false;
+			bool _Constructed = false;
 
 			std.num_put* _Ptr;
 			try
@@ -970,17 +970,17 @@ partial class Module
 				if (sf != null)
 				{
 					_Ptr = std_num_put_ctor(sf, 0);
-					_tryalloc_flag_11 = true;
+					_Constructed = true;
 				}
 				else
 				{
 					_Ptr = null;
-					_tryalloc_flag_11 = true;
+					_Constructed = true;
 				}
 			}
 			finally
 			{
-				if (!_tryalloc_flag_11)
+				if (!_Constructed)
 					Module.delete((void*)sf);
 			}
 			*_Ppf = (std.locale.facet*)_Ptr;
@@ -994,7 +994,7 @@ partial class Module
 		{	// register a sought facet
 			std.num_get* sf= (std.num_get*)Module.@new(16);
 
-			bool _tryalloc_flag_11 = false;
+			bool _Constructed = false;
 
 			std.num_get* _Ptr;
 			try
@@ -1002,17 +1002,17 @@ partial class Module
 				if (sf != null)
 				{
 					_Ptr = std_num_get_ctor(sf, 0);
-					_tryalloc_flag_11 = true;
+					_Constructed = true;
 				}
 				else
 				{
 					_Ptr = null;
-					_tryalloc_flag_11 = true;
+					_Constructed = true;
 				}
 			}
 			finally
 			{
-				if (!_tryalloc_flag_11)
+				if (!_Constructed)
 					Module.delete((void*)sf);
 			}
 			*_Ppf = (std.locale.facet*)_Ptr;
@@ -1033,7 +1033,7 @@ partial class Module
 				? true : false);
 	}
 
-	public static unsafe sbyte* _Maklocstr(sbyte* _Ptr, sbyte* __unnamed001, _Cvtvec* __unnamed002)
+	public static unsafe sbyte* _Maklocstr(sbyte* _Ptr, sbyte* _Elemtype, _Cvtvec* _Cvt)
 	{	// copy a null-terminated string into new storage
 		// Length includes the terminator so the copy loop also copies the trailing zero byte.
 		uint _Count= Module.strlen(_Ptr) + 1;
@@ -1070,12 +1070,12 @@ partial class Module
 
 	public static unsafe void Tank_setLocation(Tank* this_, Vector* newloc)
 	{
-		Vector_operator_eq((Vector*)((byte*)this_ + 32), newloc);
+		Vector_operator_assign((Vector*)((byte*)this_ + 32), newloc);
 	}
 
 	public static unsafe void Tank_SetColor(Tank* this_, Vector* col)
 	{
-		Vector_operator_eq((Vector*)((byte*)this_ + 8), col);
+		Vector_operator_assign((Vector*)((byte*)this_ + 8), col);
 	}
 
 	/// <summary>
@@ -1125,7 +1125,7 @@ partial class Module
 
 	public static unsafe Vector* getTankLocation(Tank* this_, Vector* locOutput)
 	{	// return result
-		Vector_Vector_2(locOutput, (Vector*)((byte*)this_ + 32));
+		Vector_ctor(locOutput, (Vector*)((byte*)this_ + 32));
 		return (locOutput);
 	}
 
@@ -1276,7 +1276,7 @@ partial class Module
 		glEnd();
 	}
 
-	public static unsafe Vector* Vector_Vector_0(Vector* _this)
+	public static unsafe Vector* Vector_ctor(Vector* _this)
 	{	// construct default vector
 		*(double*)(_this) = 0.0;
 		*(double*)((double*)_this + 1) = 0.0;
@@ -1284,7 +1284,7 @@ partial class Module
 		return (_this);
 	}
 
-	public static unsafe Vector* Vector_Vector_1(Vector* _this, double _x, double _y, double _z)
+	public static unsafe Vector* Vector_ctor(Vector* _this, double _x, double _y, double _z)
 	{	// construct (_x, _y, _z) vector
 		*(double*)(_this) = _x;
 		*(double*)((double*)_this + 1) = _y;
@@ -1292,7 +1292,7 @@ partial class Module
 		return _this;
 	}
 
-	public static unsafe Vector* Vector_Vector_2(Vector* _this, Vector* v)
+	public static unsafe Vector* Vector_ctor(Vector* _this, Vector* v)
 	{	// construct from another vector
 		*(double*)(_this) = *(double*)(v);
 		*(double*)((double*)_this + 1) = *((double*)v + 1);
@@ -1318,7 +1318,7 @@ partial class Module
 		return !operator_eq(_this, src);
 	}
 
-	public static unsafe Vector* Vector_operator_eq(Vector* _this, Vector* src)
+	public static unsafe Vector* Vector_operator_assign(Vector* _this, Vector* src)
 	{	// assign a vector
 		*(double*)(_this) = *((double*)src);
 		*((double*)_this + 1) = *((double*)src + 1);
@@ -1368,7 +1368,7 @@ partial class Module
 		return _Result;
 	}
 
-	public static unsafe Vector* inver_scale(Vector* _this, Vector* _Result, double scale)
+	public static unsafe Vector* inverse_scale(Vector* _this, Vector* _Result, double scale)
 	{	// scale a vector by reciprocal
 		// Multiplies by the reciprocal; scale 0 yields infinities or NaN rather than an exception.
 		double _recip= 1.0 / scale;
@@ -1380,7 +1380,7 @@ partial class Module
 		return _Result;
 	}
 
-	public static unsafe Vector* Vector_operator_add(Vector* _this, Vector* src)
+	public static unsafe Vector* Vector_operator_add_assign(Vector* _this, Vector* src)
 	{	// assign sum with another vector
 		*(double*)(_this) = *((double*)src) + *(double*)(_this);
 		*((double*)_this + 1) = *((double*)src + 1) + *((double*)_this + 1);
@@ -1388,7 +1388,7 @@ partial class Module
 		return _this;
 	}
 
-	public static unsafe Vector* Vector_operator_sub(Vector* _this, Vector* src)
+	public static unsafe Vector* Vector_operator_sub_assign(Vector* _this, Vector* src)
 	{	// assign difference with another vector
 		*(double*)(_this) = *(double*)(_this) - *((double*)src);
 		*((double*)_this + 1) = *((double*)_this + 1) - *((double*)src + 1);
@@ -1396,7 +1396,7 @@ partial class Module
 		return _this;
 	}
 
-	public static unsafe Vector* operator_mul(Vector* _this, double scale)
+	public static unsafe Vector* operator_mul_assign(Vector* _this, double scale)
 	{	// assign product with a scalar
 		*(double*)(_this) = *(double*)(_this) * scale;
 		*((double*)_this + 1) = *((double*)_this + 1) * scale;
@@ -1404,9 +1404,9 @@ partial class Module
 		return _this;
 	}
 
-	public static unsafe Vector* operator_quo(Vector* _this, double scale)
+	public static unsafe Vector* operator_div_assign(Vector* _this, double scale)
 	{	// assign quotient with a scalar
-		// Same reciprocal scaling as inver_scale but in place; a scale of 0 fills the vector with
+		// Same reciprocal scaling as inverse_scale but in place; a scale of 0 fills the vector with
 		// infinity or NaN.
 		double _recip= 1.0 / scale;
 		*(double*)(_this) = *(double*)(_this) * _recip;
@@ -1426,18 +1426,18 @@ partial class Module
 	public static unsafe Vector* Vector_normalize(Vector* _this, Vector* b)
 	{	// return result
 		// normalize
-		double _temp= *((double*)_this + 2);
-		double _temp1= *((double*)_this + 1);
-		double _temp2= *(double*)((double*)_this);
+		double _z= *((double*)_this + 2);
+		double _y= *((double*)_this + 1);
+		double _x= *(double*)((double*)_this);
 		// A zero vector gives length 0 and a reciprocal of infinity, so the result is NaN in every
 		// component.
-		double _l= Math.Sqrt(_temp2 * _temp2 + _temp1 * _temp1 + _temp * _temp);
-		double _l1= 1.0 / _l;
-		double _z= _l1 * *((double*)_this + 2);
-		double _y= _l1 * *((double*)_this + 1);
-		*(double*)b = _l1 * *(double*)((double*)_this);
-		*((double*)b + 1) = _y;
-		*((double*)b + 2) = _z;
+		double _length= Math.Sqrt(_x * _x + _y * _y + _z * _z);
+		double _recip= 1.0 / _length;
+		double _nz= _recip * *((double*)_this + 2);
+		double _ny= _recip * *((double*)_this + 1);
+		*(double*)b = _recip * *(double*)((double*)_this);
+		*((double*)b + 1) = _ny;
+		*((double*)b + 2) = _nz;
 		return (b);
 	}
 
@@ -1582,16 +1582,16 @@ partial class Module
 		// loop, giving _i.
 		double _i= (int)loc;
 		double _diff= loc - _i;
-		int _N174= 0;
+		int _Steps= 0;
 		if (0.16666666666666669 < _diff)
 		{
 			do
 			{
-				++_N174;
+				++_Steps;
 				_diff -= 0.33333333333333337;
 			}	while (0.16666666666666669 < _diff);
 		}
-		return _N174 * 0.33333333333333337 + _i;
+		return _Steps * 0.33333333333333337 + _i;
 	}
 
 	public static unsafe std.basic_string* std_basic_string_operator_assign(std.basic_string* _this, sbyte* _Ptr)

@@ -56,7 +56,7 @@ public unsafe class GameTests
 	static float drawnTop(Tank* t)
 	{	// the highest point that Tank_draw draws, in units above the tank, from GL's feedback
 		Vector v;
-		Module.Tank_setLocation(t, Module.Vector_Vector_1(&v, 0.0, -1.0, 0.0));
+		Module.Tank_setLocation(t, Module.Vector_ctor(&v, 0.0, -1.0, 0.0));
 		Module.glViewport(0, 0, 200, 200);
 		float* buffer = stackalloc float[20000];
 		glFeedbackBuffer(20000, 0x0600, buffer);	// GL_2D
@@ -192,8 +192,8 @@ public unsafe class GameTests
 		Module.World_fireBullet(world);
 		Bullet* bullet = *(Bullet**)((byte*)world + 4);
 		Vector v;
-		Module.setLocation(bullet, Module.Vector_Vector_1(&v, x, y, z));
-		Module.setVelocity(bullet, Module.Vector_Vector_1(&v, vx, vy, 0.0));
+		Module.setLocation(bullet, Module.Vector_ctor(&v, x, y, z));
+		Module.setVelocity(bullet, Module.Vector_ctor(&v, vx, vy, 0.0));
 		for (int n = 0; n < 100 && *((byte*)world + 40) != 0; ++n)
 			Module.World_moveBullet(world);
 		return bullet;
@@ -206,9 +206,9 @@ public unsafe class GameTests
 		Terrain* terrain = *(Terrain**)((byte*)world + 48);
 		double* grid = Module.getgrid(terrain);
 		Vector v;
-		Module.Tank_setLocation(tank(world, 0), Module.Vector_Vector_1(&v, 0.0, grid[0], 0.0));
-		Module.Tank_setLocation(tank(world, 1), Module.Vector_Vector_1(&v, 5.0, grid[15 * 32 + 15], 5.0));
-		Module.Tank_setLocation(tank(world, 2), Module.Vector_Vector_1(&v, 31 / 3.0, grid[31 * 32 + 31], 31 / 3.0));
+		Module.Tank_setLocation(tank(world, 0), Module.Vector_ctor(&v, 0.0, grid[0], 0.0));
+		Module.Tank_setLocation(tank(world, 1), Module.Vector_ctor(&v, 5.0, grid[15 * 32 + 15], 5.0));
+		Module.Tank_setLocation(tank(world, 2), Module.Vector_ctor(&v, 31 / 3.0, grid[31 * 32 + 31], 31 / 3.0));
 		double[] before = new double[32 * 32];
 		for (int n = 0; n < before.Length; ++n)
 			before[n] = grid[n];
