@@ -281,7 +281,7 @@ partial class Module
 
 	public static unsafe sbyte* char_traits_move(sbyte* _First1, sbyte* _First2, uint _Count)
 	{	// copy _Count elements from _First2 to _First1
-		return ((sbyte*)Module.memmove((void*)_First1, (void*)_First2, _Count));
+		return (sbyte*)Module.memmove(_First1, _First2, _Count);
 	}
 
 	public static unsafe std.c* std_c_ctor(std.c* _this, std.c* _Right)
@@ -410,7 +410,7 @@ partial class Module
 
 	public static unsafe uint std_basic_string_size(std.basic_string* _this)
 	{	// return length of sequence
-		return (uint)*(int*)((byte*)_this + 20);
+		return *(uint*)((byte*)_this + 20);
 	}
 
 	public static unsafe sbyte* std_basic_string__Myptr(std.basic_string* _this)
@@ -447,7 +447,7 @@ partial class Module
 
 	public static unsafe void std_allocator_deallocate(std.allocator* _this, sbyte* _Ptr, uint _Count)
 	{	// deallocate object at _Ptr, ignore size
-		Module.delete((void*)_Ptr);
+		Module.delete(_Ptr);
 	}
 
 	public static unsafe uint std_basic_string_max_size(std.basic_string* _this)
@@ -462,7 +462,7 @@ partial class Module
 
 	public static unsafe uint std_allocator_max_size(std.allocator* _this)
 	{	// estimate maximum array size
-		return (uint.MaxValue / 1);
+		return uint.MaxValue / sizeof(sbyte);
 	}
 
 	public static unsafe sbyte* std_allocator_allocate(uint _Count, sbyte* _Hint)
@@ -529,7 +529,7 @@ partial class Module
 				// The flag is set right after construction, so the raw block is freed only if the
 				// constructor threw.
 				if (!_Constructed)
-					Module.delete((void*)sf);
+					Module.delete(sf);
 			}
 			*_Ppf = (std.locale.facet*)_Ptr;
 		}
@@ -981,7 +981,7 @@ partial class Module
 			finally
 			{
 				if (!_Constructed)
-					Module.delete((void*)sf);
+					Module.delete(sf);
 			}
 			*_Ppf = (std.locale.facet*)_Ptr;
 		}
@@ -1013,7 +1013,7 @@ partial class Module
 			finally
 			{
 				if (!_Constructed)
-					Module.delete((void*)sf);
+					Module.delete(sf);
 			}
 			*_Ppf = (std.locale.facet*)_Ptr;
 		}
@@ -1028,9 +1028,8 @@ partial class Module
 		if (*((byte*)_Right + 4) == 0)
 			std_istreambuf_iterator__Peek(_Right);
 		// Two iterators are equal when both are at end or both are not, regardless of position.
-		return (*(std.basic_streambuf**)_this == null && *(std.basic_streambuf**)_Right == null
-			|| *(std.basic_streambuf**)_this != null && *(std.basic_streambuf**)_Right != null
-				? true : false);
+		return *(std.basic_streambuf**)_this == null && *(std.basic_streambuf**)_Right == null
+			|| *(std.basic_streambuf**)_this != null && *(std.basic_streambuf**)_Right != null;
 	}
 
 	public static unsafe sbyte* _Maklocstr(sbyte* _Ptr, sbyte* _Elemtype, _Cvtvec* _Cvt)
@@ -1188,7 +1187,7 @@ partial class Module
 			if (_Ptr != null)
 			{	// node was allocated, delete it
 				Triangle_dtor(_Ptr);
-				Module.delete((void*)_Ptr);
+				Module.delete(_Ptr);
 			}
 		}
 	}
@@ -1199,8 +1198,8 @@ partial class Module
 		// Bit 1 of _Ops chooses whether the storage is also freed; without it only the destructor
 		// runs.
 		if ((_Ops & 1) != 0)
-			Module.delete((void*)_this);
-		return ((void*)_this);
+			Module.delete(_this);
+		return _this;
 	}
 
 	public static unsafe Triangle** getpdata(Terrain* _this)
@@ -1279,24 +1278,24 @@ partial class Module
 	public static unsafe Vector* Vector_ctor(Vector* _this)
 	{	// construct default vector
 		*(double*)(_this) = 0.0;
-		*(double*)((double*)_this + 1) = 0.0;
-		*(double*)((double*)_this + 2) = 0.0;
+		*((double*)_this + 1) = 0.0;
+		*((double*)_this + 2) = 0.0;
 		return (_this);
 	}
 
 	public static unsafe Vector* Vector_ctor(Vector* _this, double _x, double _y, double _z)
 	{	// construct (_x, _y, _z) vector
 		*(double*)(_this) = _x;
-		*(double*)((double*)_this + 1) = _y;
-		*(double*)((double*)_this + 2) = _z;
+		*((double*)_this + 1) = _y;
+		*((double*)_this + 2) = _z;
 		return _this;
 	}
 
 	public static unsafe Vector* Vector_ctor(Vector* _this, Vector* v)
 	{	// construct from another vector
 		*(double*)(_this) = *(double*)(v);
-		*(double*)((double*)_this + 1) = *((double*)v + 1);
-		*(double*)((double*)_this + 2) = *((double*)v + 2);
+		*((double*)_this + 1) = *((double*)v + 1);
+		*((double*)_this + 2) = *((double*)v + 2);
 		return _this;
 	}
 
@@ -1309,7 +1308,7 @@ partial class Module
 	{	// test for equality with epsilon support
 		// Components within 0.0001 count as equal, so this is not transitive and near vectors
 		// compare equal.
-		return Math.Abs(*(double*)(_this) - *((double*)src)) < 0.0001 && Math.Abs(*((double*)_this + 1) - *((double*)src + 1)) < 0.0001 && Math.Abs(*((double*)_this + 2) - *((double*)src + 2)) < 0.0001 ? true : false;
+		return Math.Abs(*(double*)(_this) - *((double*)src)) < 0.0001 && Math.Abs(*((double*)_this + 1) - *((double*)src + 1)) < 0.0001 && Math.Abs(*((double*)_this + 2) - *((double*)src + 2)) < 0.0001;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -1416,11 +1415,11 @@ partial class Module
 	}
 
 	public static unsafe double* operator_index(Vector* _this, int index){
-		return (double*)((double*)_this + index);
+		return (double*)_this + index;
 	}
 
 	public static unsafe double* const_operator_index(Vector* _this, int index){
-		return (double*)((double*)_this + index);
+		return (double*)_this + index;
 	}
 
 	public static unsafe Vector* Vector_normalize(Vector* _this, Vector* b)
@@ -1428,14 +1427,14 @@ partial class Module
 		// normalize
 		double _z= *((double*)_this + 2);
 		double _y= *((double*)_this + 1);
-		double _x= *(double*)((double*)_this);
+		double _x= *(double*)_this;
 		// A zero vector gives length 0 and a reciprocal of infinity, so the result is NaN in every
 		// component.
 		double _length= Math.Sqrt(_x * _x + _y * _y + _z * _z);
 		double _recip= 1.0 / _length;
 		double _nz= _recip * *((double*)_this + 2);
 		double _ny= _recip * *((double*)_this + 1);
-		*(double*)b = _recip * *(double*)((double*)_this);
+		*(double*)b = _recip * *(double*)_this;
 		*((double*)b + 1) = _ny;
 		*((double*)b + 2) = _nz;
 		return (b);
@@ -1450,7 +1449,7 @@ partial class Module
 	{	// return magnitude
 		double _z= *((double*)_this + 2);
 		double _y= *((double*)_this + 1);
-		double _x= *(double*)((double*)_this);
+		double _x= *(double*)_this;
 		return Math.Sqrt(_x * _x + _y * _y + _z * _z);
 	}
 
@@ -1458,7 +1457,7 @@ partial class Module
 	{	// return mutual distance
 		double _z= *((double*)_this + 2) - *((double*)v + 2);
 		double _y= *((double*)_this + 1) - *((double*)v + 1);
-		double _x= *(double*)((double*)_this) - *((double*)v);
+		double _x= *(double*)_this - *((double*)v);
 		return Math.Sqrt(_x * _x + _y * _y + _z * _z);
 	}
 
@@ -1482,16 +1481,16 @@ partial class Module
 	{	// destroy a terrain and maybe delete it
 		freeTerrain(_this);
 		if ((_Ops & 1) != 0)
-			Module.delete((void*)_this);
-		return ((void*)_this);
+			Module.delete(_this);
+		return _this;
 	}
 
 	public static unsafe void* Bullet_delete(Bullet* _this, uint _Ops)
 	{	// destroy a bullet and maybe delete it
 		Bullet_dtor(_this);
 		if ((_Ops & 1) != 0)
-			Module.delete((void*)_this);
-		return ((void*)_this);
+			Module.delete(_this);
+		return _this;
 	}
 
 	public static unsafe void World_draw(World* _this)
@@ -1596,8 +1595,7 @@ partial class Module
 
 	public static unsafe std.basic_string* std_basic_string_operator_assign(std.basic_string* _this, sbyte* _Ptr)
 	{	// assign [_Ptr, <null>)
-		uint _N508= Module.strlen(_Ptr);
-		return std_basic_string_assign(_this, _Ptr, _N508);
+		return std_basic_string_assign(_this, _Ptr, Module.strlen(_Ptr));
 	}
 
 	public static unsafe std.basic_string* std_basic_string_assign(std.basic_string* _this, sbyte* _Ptr)
@@ -1636,6 +1634,6 @@ partial class Module
 			_Result = *(sbyte**)((byte*)_this + 4);
 		else
 			_Result = (sbyte*)((byte*)_this + 4);
-		return (sbyte*)(_Result + (int)(_Off));
+		return _Result + (int)_Off;
 	}
 }
