@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 
 partial class Module
 {
-	// Microsoft's C++ runtime members the file calls; no job reaches them.
+	// Microsoft's C++ runtime members the file calls; the game never reaches them.
 	[DllImport("msvcp80.dll", CallingConvention = CallingConvention.Cdecl, PreserveSig = true)]
 	public static extern unsafe void facet_Incref(std.locale.facet* _this);
 
